@@ -41,9 +41,8 @@ namespace LevelEd {
 				return false;
 			}
 
-			// The root is taken as the first child node, so a file that starts with an XML
-			// declaration or a comment fails the name check below.
-			XmlNode RootNode = Document.FirstChild;
+			// The root element is taken, so an XML declaration or a comment before it is skipped.
+			XmlNode RootNode = Document.DocumentElement;
 			if (!RootNode.Name.Equals("level")) {
 				MessageBox.Show("Root element name is not \"level\"","Level Editor",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return false;
@@ -131,7 +130,7 @@ namespace LevelEd {
 			}
 		}
 		public void ChangeText(string Text) {
-			if (!(SelectedMarker==null || SelectedMarker.Text.Equals(Text))) {
+			if (!(SelectedMarker==null || (SelectedMarker.Text ?? string.Empty).Equals(Text))) {
 				SelectedMarker.Text = Text;
 				SetModified();
 			}

@@ -161,12 +161,12 @@ namespace LevelEd
             }
             if (GetIsAttributeValid(_Type, TAttribute.TEXT))
             {
-                Result.Append("text=\"" + _Text + "\" ");
+                Result.Append("text=\"" + System.Security.SecurityElement.Escape(_Text) + "\" ");
             }
 
             foreach (String Name in ExtraAttributes.Keys)
             {
-                Result.Append(Name + "=\"" + ExtraAttributes[Name] + "\" ");
+                Result.Append(Name + "=\"" + System.Security.SecurityElement.Escape(ExtraAttributes[Name]) + "\" ");
             }
 
             Result.Append("/>");
