@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 namespace LevelEd {
 	public partial class TMainForm : Form {
+		private const string LevelFilter = "Level files (*.xml)|*.xml|All files (*.*)|*.*";
 		private bool Modified = false;
 		private string CurrentFile = null;
 
@@ -58,7 +59,7 @@ namespace LevelEd {
 		private void OpenClicked(object sender,EventArgs e) {
 			if (!ConfirmDiscard()) return;
 			using (OpenFileDialog Dialog = new OpenFileDialog()) {
-				Dialog.Filter = "Level files (*.xml)|*.xml|All files (*.*)|*.*";
+				Dialog.Filter = LevelFilter;
 				if (Dialog.ShowDialog(this)==DialogResult.OK) OpenFile(Dialog.FileName);
 			}
 		}
@@ -70,7 +71,7 @@ namespace LevelEd {
 
 		private void SaveAsClicked(object sender,EventArgs e) {
 			using (SaveFileDialog Dialog = new SaveFileDialog()) {
-				Dialog.Filter = "Level files (*.xml)|*.xml|All files (*.*)|*.*";
+				Dialog.Filter = LevelFilter;
 				Dialog.DefaultExt = "xml";
 				if (Dialog.ShowDialog(this)==DialogResult.OK) SaveFile(Dialog.FileName);
 			}
