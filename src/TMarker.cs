@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 
@@ -141,7 +142,7 @@ namespace LevelEd
             Result.Append("type=\"" + _Type + "\" ");
             // Positions are stored relative to the level size so they rescale on load. For
             // example, X 200 with Width 800 is written as 0.25.
-            Result.Append("pos=\"" + (_Pos.X / Width) + "," + (_Pos.Y / Height) + "\" ");
+            Result.Append("pos=\"" + (_Pos.X / Width).ToString(CultureInfo.InvariantCulture) + "," + (_Pos.Y / Height).ToString(CultureInfo.InvariantCulture) + "\" ");
 
             if (GetIsAttributeValid(_Type, TAttribute.HEIGHT0))
             {
@@ -157,7 +158,7 @@ namespace LevelEd
             }
             if (GetIsAttributeValid(_Type, TAttribute.RADIUS))
             {
-                Result.Append("radius=\"" + _Radius + "\" ");
+                Result.Append("radius=\"" + _Radius.ToString(CultureInfo.InvariantCulture) + "\" ");
             }
             if (GetIsAttributeValid(_Type, TAttribute.TEXT))
             {
@@ -322,8 +323,8 @@ namespace LevelEd
             {
                 // The saved pos is a fraction of the level size. For example, 0.25 with Width 800
                 // gives X 200, with the fraction truncated toward zero.
-                Result.X = (int)(Width * float.Parse(Parameters[0]));
-                Result.Y = (int)(Height * float.Parse(Parameters[1]));
+                Result.X = (int)(Width * float.Parse(Parameters[0], CultureInfo.InvariantCulture));
+                Result.Y = (int)(Height * float.Parse(Parameters[1], CultureInfo.InvariantCulture));
             }
             catch (FormatException)
             {
@@ -373,7 +374,7 @@ namespace LevelEd
                 {
                     try
                     {
-                        Result._Radius = float.Parse(AttRadius.Value);
+                        Result._Radius = float.Parse(AttRadius.Value, CultureInfo.InvariantCulture);
                     }
                     catch (FormatException)
                     {

@@ -109,11 +109,19 @@ namespace LevelEd.Tests {
 		}
 
 		[Fact]
-		public void EscapedTextAndKeptValuesSurviveSaveAndOpen() {
+		public void EscapedTextKeptValuesAndPositionsSurviveSaveAndOpen() {
+			// A decimal comma in the user's culture changes neither how the file is read nor written.
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 			Form.OpenFile(Write(Level));
+			Press(At(0.5f,0.5f));
+			Find<TextBox>("RadiusBox").Text = "2,5";
 			SaveAndRead();
 			Assert.True(Form.OpenFile(Path.Combine(Folder,"saved.xml")));
-			XmlElement Text = (XmlElement)SaveAndRead().SelectSingleNode("marker[@type='TEXT']");
+			Press(At(0.25f,0.25f));
+			Assert.Equal(TMarker.TType.PLATFORM_RAMP_REL,Find<ComboBox>("TypeBox").SelectedItem);
+			XmlElement Root = SaveAndRead();
+			Assert.Equal("2.5",((XmlElement)Root.SelectSingleNode("marker[@type='ENEMY']")).GetAttribute("radius"));
+			XmlElement Text = (XmlElement)Root.SelectSingleNode("marker[@type='TEXT']");
 			Assert.Equal("Press \"A\" & <go>",Text.GetAttribute("text"));
 			Assert.Equal("a&b",Text.GetAttribute("kept"));
 		}
