@@ -136,9 +136,9 @@ namespace LevelEd {
 			}
 		}
 
-		public void AddMarker(TMarker.TType MarkerType,int Height0,int Heigh1,int Angle,float Radius,string Text) {
+		public void AddMarker(TMarker.TType MarkerType,int Height0,int Height1,int Angle,float Radius,string Text) {
 			// A new marker appears at the centre of the canvas and becomes the selection.
-			SelectedMarker = new TMarker(MarkerType,new Point(this.Width/2,this.Height/2),Height0,Heigh1,Angle,Radius,Text);
+			SelectedMarker = new TMarker(MarkerType,new Point(this.Width/2,this.Height/2),Height0,Height1,Angle,Radius,Text);
 			Markers.Add(SelectedMarker);
 			SetModified();
 		}
