@@ -296,13 +296,13 @@ namespace LevelEd
             }
 
             TMarker Result = null;
-            foreach (TType En in Enum.GetValues(typeof(TType)))
+            foreach (TType MarkerType in Enum.GetValues(typeof(TType)))
             {
                 // This is an exact, case-sensitive match against the enum name, which is the same
                 // form GetXmlFormat writes.
-                if(En.ToString().Equals(AttType.Value))
+                if(MarkerType.ToString().Equals(AttType.Value))
                 {
-                    Result = new TMarker(En);
+                    Result = new TMarker(MarkerType);
                     break;
                 }
             }
